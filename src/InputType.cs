@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Keyboard is 0, the default of an unassigned field.
+/// </summary>
+public enum InputType { Keyboard, Mobile }
