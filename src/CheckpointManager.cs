@@ -37,6 +37,20 @@ public class CheckpointManager : MonoBehaviour
         yield return new WaitForEndOfFrame();
     }
 
+    // Counts the time left down on scaled time, so a pause stops the clock; the frame that runs it
+    // out ends the game once.
+    void Update()
+    {
+        if (StaticVariables.timeCount > 0)
+        {
+            StaticVariables.timeCount -= Time.deltaTime;
+            if (StaticVariables.timeCount <= 0)
+            {
+                StaticVariables.isGameOver = true;
+            }
+        }
+    }
+
     public void CalculateTime()
     {
         Transform oldTransform = checkpoints[currentCheckpoint].transform;

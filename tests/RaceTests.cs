@@ -133,4 +133,18 @@ public class RaceTests
         Assert.Equal("Sound On", label.text);
         Assert.True(StaticVariables.soundOn);
     }
+
+    [Fact]
+    public void RunningOutOfTimeFailsOnce()
+    {
+        Time.deltaTime = 1;
+        for (int frame = 0; frame < 20; frame++)
+        {
+            Send(gm, "Update");
+            Send(cm, "Update");
+        }
+        Assert.True(gm.failPanel.activeSelf);
+        Assert.False(gm.finishPanel.activeSelf || StaticVariables.isGameOver);
+        Assert.Equal(0, Time.timeScale);
+    }
 }
