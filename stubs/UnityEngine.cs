@@ -2,6 +2,7 @@
 // start and the tests use. There is no frame loop and no renderer; the start sends the messages.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -50,12 +51,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (MonoBehaviour component in components)
-            {
-                if (component is T found)
-                    return found;
-            }
-            return default(T);
+            return components.OfType<T>().FirstOrDefault();
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

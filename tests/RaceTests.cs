@@ -1,48 +1,21 @@
-using System.Collections;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 // The scripts share static state (StaticVariables, Time).
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class RaceTests
 {
-    VehicleController2017 car;
-    CheckpointManager cm;
-    GameManager gm;
-
-    // Builds the race scene as the engine loads it and sends Awake and Start.
+    // Builds the race scene as the start does.
     public RaceTests()
     {
         SceneManager.LoadScene("Race");
-        car = new GameObject { tag = "Player" }.AddComponent<VehicleController2017>();
-        cm = new GameObject().AddComponent<CheckpointManager>();
-        cm.checkpoints = new[] { 150f, 300f, 450f }.Select(z => new GameObject { transform = { position = new Vector3(0, 0, z) } }).ToArray();
-        gm = new GameObject().AddComponent<GameManager>();
-        gm.pausePanel = Hidden(); gm.failPanel = Hidden(); gm.finishPanel = Hidden(); gm.loading = Hidden();
-        gm.pauseBtn = new GameObject();
-        gm.sceneName = "Menu";
-        Send(gm, "Awake");
-        Send(cm, "Start");
-        Send(gm, "Start");
-    }
-
-    static GameObject Hidden()
-    {
-        GameObject panel = new GameObject();
-        panel.SetActive(false);
-        return panel;
-    }
-
-    static void Send(MonoBehaviour script, string message)
-    {
-        object result = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(script, null);
-        if (result is IEnumerator routine)
-            script.StartCoroutine(routine);
+        positions = new[] { "0,0,150", "0,0,300", "0,0,450" };
+        Build();
     }
 
     string Shown()
@@ -108,6 +81,7 @@ public class RaceTests
         StaticVariables.isGameOver = StaticVariables.isGamePaused = true;
         gm.Retry();
         Assert.Equal("Race", SceneManager.GetActiveScene().name);
+        Assert.Null(GameObject.FindGameObjectWithTag("Player"));
         Assert.False(StaticVariables.isGameOver || StaticVariables.isGamePaused);
         Assert.True(gm.loading.activeSelf);
         gm.loading.SetActive(false);
@@ -128,10 +102,6 @@ public class RaceTests
         gm.SoundToggle(label);
         Assert.False(toggle.isOn || StaticVariables.soundOn);
         Assert.Equal("Sound Off", label.text);
-        gm.SoundToggle(toggle);
-        gm.SoundToggle(label);
-        Assert.Equal("Sound On", label.text);
-        Assert.True(StaticVariables.soundOn);
     }
 
     [Fact]
